@@ -1,0 +1,11 @@
+using UnityEngine;
+using Protocol;
+
+/// <summary>
+/// Holds a name and colour for display; the team and name used at run time come from PlayerManager.
+/// </summary>
+public class Player : MonoBehaviour 
+{
+	public string m_DisplayName;
+	public Color m_DisplayColour;
+}
