@@ -1,5 +1,6 @@
 using UnityEngine;
 using Protocol;
+using Color = UnityEngine.Color;
 
 /// <summary>
 /// Holds a name and colour for display; the team and name used at run time come from PlayerManager.

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Protocol;
+using Color = UnityEngine.Color;
 
 public class PlayerCharacter : EntityPlacement
 {
@@ -31,9 +32,9 @@ public class PlayerCharacter : EntityPlacement
 		if (LevelSingleton.instance.m_Network.LocalPlayerId == m_Entity.m_PlayerId)
 		{
 			LevelSingleton.instance.PlayerCharacter = this;
-			// Sets drive mode only while the camera is undefined, so a mode the player already
+			// Sets drive mode only while the camera is static, so a mode the player already
 			// picked is kept on respawn.
-			if (LevelSingleton.instance.GameCanvas.m_CameraMode.m_CurrentMode == CameraMode.eCameraModes.Undefined)
+			if (LevelSingleton.instance.GameCanvas.m_CameraMode.m_CurrentMode == CameraMode.eCameraModes.STATIC)
 			{
 				LevelSingleton.instance.GameCanvas.m_CameraMode.m_CurrentMode = CameraMode.eCameraModes.DRIVE;
 			}
@@ -161,11 +162,7 @@ public class PlayerCharacter : EntityPlacement
 			case eDestroyReason.Fall:
 				LevelSingleton.instance.PlayEffect(LevelSingleton.Effect.TANK, transform.position, Quaternion.identity);
 				return false;
-			case eDestroyReason.None:
-				break;
-			case eDestroyReason.TimerExpired:
-				break;
-			case eDestroyReason.Disconnect:
+			case eDestroyReason.Silent:
 				break;
 		}
 		

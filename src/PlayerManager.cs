@@ -86,7 +86,7 @@ public class PlayerManager
 	{
 		switch (player_event)
 		{
-			case ePlayerEvent.BoostCollected:
+			case ePlayerEvent.CollectedPowerup:
 				if (player_id == LevelSingleton.instance.m_Network.LocalPlayerId)
 				{
 					LevelSingleton.instance.GameCanvas.m_BoostUI.CollectBoostPowerup();

@@ -328,9 +328,9 @@ namespace Protocol {
     /// <summary>Field number for the "entity_type" field.</summary>
     public const int EntityTypeFieldNumber = 1;
     /// <summary>
-    /// Unknown is the zero value. It is the default, and it is never written.
+    /// Character is the zero value. It is the default, and it is never written.
     /// </summary>
-    private eEntityType entityType_ = eEntityType.Unknown;
+    private eEntityType entityType_ = eEntityType.Character;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public eEntityType EntityType {
       get { return entityType_; }
@@ -544,9 +544,9 @@ namespace Protocol {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public override int GetHashCode() {
       int hash = 1;
-      // Enum defaults (Unknown, None) are skipped like other defaults, so the hash agrees with
+      // Enum defaults (Character, None) are skipped like other defaults, so the hash agrees with
       // Equals.
-      if (EntityType != global::Protocol.eEntityType.Unknown) hash ^= EntityType.GetHashCode();
+      if (EntityType != global::Protocol.eEntityType.Character) hash ^= EntityType.GetHashCode();
       if (Resource.Length != 0) hash ^= Resource.GetHashCode();
       if (CollisionType != global::Protocol.eCollisionType.None) hash ^= CollisionType.GetHashCode();
       if (Static != false) hash ^= Static.GetHashCode();
@@ -572,7 +572,7 @@ namespace Protocol {
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public void WriteTo(pb::CodedOutputStream output) {
-      if (EntityType != global::Protocol.eEntityType.Unknown) {
+      if (EntityType != global::Protocol.eEntityType.Character) {
         // 8 = (1 << 3) | 0. Enums travel as varints of their numeric value.
         output.WriteRawTag(8);
         output.WriteEnum((int) EntityType);
@@ -646,7 +646,7 @@ namespace Protocol {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public int CalculateSize() {
       int size = 0;
-      if (EntityType != global::Protocol.eEntityType.Unknown) {
+      if (EntityType != global::Protocol.eEntityType.Character) {
         size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) EntityType);
       }
       if (Resource.Length != 0) {
@@ -703,7 +703,7 @@ namespace Protocol {
       if (other == null) {
         return;
       }
-      if (other.EntityType != global::Protocol.eEntityType.Unknown) {
+      if (other.EntityType != global::Protocol.eEntityType.Character) {
         EntityType = other.EntityType;
       }
       // An empty string counts as unset, so merging cannot clear Resource.
