@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class GameMenu : MonoBehaviour
 {
-    public OptionsWindow m_OptionsWindow;
+    public LeaderboardWindow m_OptionsWindow;
     public GameObject m_UI;
 
     public void Options()

@@ -14,7 +14,7 @@ public class MainMenu : MonoBehaviour
 
     public GameObject m_StartingUI;
 	public GameObject m_PlayerDetailsFrame;
-	public OptionsWindow m_OptionsWindow;
+	public LeaderboardWindow m_OptionsWindow;
 	public CustomizeWindow m_CustomizeWindow;
     public LeaderboardWindow m_LeaderboardWindow;
     public ServerBrowserWindow m_ServerBrowserWindow;
