@@ -32,18 +32,31 @@ public static class Commands
         return float.Parse(s, CultureInfo.InvariantCulture);
     }
 
-    // The scene's component of that type name, inactive objects included.
+    // The scene's component of that type name: TYPE:N is the Nth active one (from 0); plain TYPE
+    // the first active one, else the first hidden one.
     static Component Find(string type)
     {
+        string[] parts = type.Split(':');
+        int n = parts.Length > 1 ? int.Parse(parts[1]) : 0;
+        Component hidden = null;
         foreach (GameObject root in SceneBuilder.Roots)
         {
             foreach (Component c in root.GetComponentsInChildren<Component>(true))
             {
-                if (c.GetType().Name == type)
+                if (c.GetType().Name != parts[0])
+                {
+                    continue;
+                }
+                if (c.gameObject.activeInHierarchy && (!(c is Behaviour) || ((Behaviour)c).enabled) && n-- == 0)
                 {
                     return c;
                 }
+                hidden = hidden ?? c;
             }
+        }
+        if (parts.Length == 1 && hidden != null)
+        {
+            return hidden;
         }
         throw new ArgumentException("no " + type + " in the scene");
     }
@@ -97,13 +110,31 @@ public static class Commands
             {
                 output.WriteLine("input " + f.name + ": " + f.text);
             }
+            foreach (Dropdown d in root.GetComponentsInChildren<Dropdown>())
+            {
+                output.WriteLine("dropdown " + d.name + ": " + d.value);
+            }
         }
         foreach (Entity e in EntityManager.instance.m_Entities.Values)
         {
             output.WriteLine("entity " + e.m_Id + " " + e.m_GameObject.name + " at " + e.m_GameObject.transform.position);
         }
+        foreach (GameObject root in SceneBuilder.Roots)
+        {
+            foreach (Outfitter o in root.GetComponentsInChildren<Outfitter>())
+            {
+                PlayerCharacter pc = o.GetComponent<PlayerCharacter>();
+                Color tint = o.m_CurrentSkin.m_TeamPieces[0].material.GetColor("_Tint");
+                output.WriteLine(string.Format(CultureInfo.InvariantCulture, "car {0} skin {1} tint ({2:F2}, {3:F2}, {4:F2}) heading {5:F0}",
+                    pc != null && pc.m_Entity != null ? "entity " + pc.m_Entity.m_Id : o.name, o.m_CurrentSkin.name, tint.r, tint.g, tint.b, o.transform.eulerAngles.y));
+            }
+        }
         GameCanvas canvas = LevelSingleton.instance.GameCanvas;
-        output.WriteLine("camera " + canvas.m_CameraMode.m_ModeLabel.text + " (" + canvas.m_CameraMode.m_CurrentMode + ")");
+        output.WriteLine("camera " + canvas.m_CameraMode.m_ModeLabel.text + " (" + canvas.m_CameraMode.m_CurrentMode + ") at " + LevelSingleton.instance.m_GameCamera.transform.position);
+        BallIcon icon = canvas.GetComponentInChildren<BallIcon>();
+        Vector3 at = icon.transform.position;
+        output.WriteLine(!icon.m_Point.enabled ? "ball marker hidden" : string.Format(CultureInfo.InvariantCulture, icon.m_Direction.enabled
+            ? "ball marker arrow at ({0:F0}, {1:F0}) pointing {2:F0}" : "ball marker point at ({0:F0}, {1:F0})", at.x, at.y, icon.m_Direction.transform.eulerAngles.z));
         output.WriteLine("boost " + canvas.m_BoostUI.m_BoostBar.fillAmount);
         output.WriteLine("state " + LevelSingleton.instance.GameState);
     }
@@ -132,8 +163,19 @@ public static class Commands
                     Frame();
                     Input.SetKey(Key(w[1]), false);
                     break;
+                case "key 2":
+                    Input.SetKey(Key(w[1]), w[2] == "1");
+                    break;
                 case "axis 2":
-                    Input.SetAxis(w[1], Num(w[2]));
+                case "axis 3":
+                    // The axis name may hold a space: every word but the last.
+                    string axis = line.Trim().Substring(5).TrimStart();
+                    int last = axis.LastIndexOf(' ');
+                    Input.SetAxis(axis.Substring(0, last).Trim(), Num(axis.Substring(last + 1)));
+                    break;
+                case "mouse 3":
+                    Input.SetMousePosition(new Vector3(Num(w[1]), Num(w[2]), 0));
+                    Input.SetMouseButton(0, w[3] == "1");
                     break;
                 case "stick 2":
                     CrossPlatformInputManager.SetAxis(w[1], Num(w[2]));
@@ -169,6 +211,10 @@ public static class Commands
                     {
                         go.GetComponent<InputField>().text = text;
                     }
+                    if (go.GetComponent<Dropdown>() != null)
+                    {
+                        go.GetComponent<Dropdown>().value = int.Parse(text);
+                    }
                     break;
                 case "show 0":
                     Show(output);
@@ -176,7 +222,7 @@ public static class Commands
                 case "quit 0":
                     return false;
                 default:
-                    output.WriteLine("unknown command or wrong arguments: " + line.Trim() + " (frames N, hold KEY N, press KEY, axis NAME VALUE, stick NAME VALUE, button NAME, call TYPE METHOD [ARGS], type TYPE FIELD TEXT, show, quit)");
+                    output.WriteLine("unknown command or wrong arguments: " + line.Trim() + " (frames N, hold KEY N, press KEY, key KEY 1|0, axis NAME VALUE, stick NAME VALUE, button NAME, mouse X Y 1|0, call TYPE[:N] METHOD [ARGS], type TYPE[:N] FIELD TEXT, show, quit)");
                     break;
             }
         }

@@ -61,9 +61,10 @@ public static class SceneBuilder
         return q;
     }
 
-    static LeaderboardWindow Window(string name, Transform parent)
+    static LeaderboardWindow Window(string name, Transform parent, string title)
     {
         LeaderboardWindow w = Add<LeaderboardWindow>(name, parent, false);
+        Txt("Title", w.transform, title);
         w.m_Quality = Add<Dropdown>("Quality", w.transform);
         w.m_Quality.value = QualitySettings.GetQualityLevel();
         return w;
@@ -248,11 +249,13 @@ public static class SceneBuilder
         mm.m_DirectConnectWidget = Go("DirectConnect", mm.transform);
         mm.m_DirectConnectIP = Txt("IP", mm.m_DirectConnectWidget.transform);
         mm.m_PlayerDetailsFrame = Go("PlayerDetails", mm.transform, false);
-        mm.m_OptionsWindow = Window("OptionsWindow", c);
-        mm.m_LeaderboardWindow = Window("LeaderboardWindow", c);
+        mm.m_OptionsWindow = Window("OptionsWindow", c, "Options");
+        mm.m_LeaderboardWindow = Window("LeaderboardWindow", c, "Leaderboard");
         mm.m_ServerBrowserWindow = Add<ServerBrowserWindow>("ServerBrowserWindow", c, false);
+        Txt("Title", mm.m_ServerBrowserWindow.transform, "Server Browser");
 
         CustomizeWindow cw = mm.m_CustomizeWindow = Add<CustomizeWindow>("CustomizeWindow", c, false);
+        Txt("Title", cw.transform, "Customize");
         cw.m_FrameTabButton = Add<Button>("FrameTab", cw.transform);
         cw.m_WheelTabButton = Add<Button>("WheelTab", cw.transform);
         cw.m_SpecialTabButton = Add<Button>("SpecialTab", cw.transform);
@@ -280,6 +283,10 @@ public static class SceneBuilder
         GameMenu menu = Add<GameMenu>("GameMenu", c);
         menu.m_OptionsWindow = mm.m_OptionsWindow;
         menu.m_UI = Go("UI", menu.transform, false);
+        foreach (string label in new[] { "Options", "Disconnect", "Close" })
+        {
+            Txt(label, menu.m_UI.transform, label);
+        }
 
         BallIcon icon = Add<BallIcon>("BallIcon", c);
         icon.m_Point = Add<Image>("Point", icon.transform);

@@ -83,13 +83,12 @@ public class MenuTests
         Assert.Equal("Follow Ball", mode.m_ModeLabel.text);
         Run("button View");
         Assert.Equal("Follow Player", mode.m_ModeLabel.text);
-        Input.SetAxis("Mouse ScrollWheel", 1);
-        Run("frames 180");
+        Run("axis Mouse ScrollWheel 1", "frames 180");
         Assert.Equal(12f, Cam.position.y, 2);
-        Input.SetAxis("Mouse ScrollWheel", -1);
-        Run("frames 180");
+        Assert.Contains("camera Follow Player (FOLLOW_PLAYER) at " + Cam.position, Run("show"));
+        Run("axis Mouse ScrollWheel -1", "frames 180");
         Assert.Equal(2.25f, Cam.position.y, 2);
-        Input.SetAxis("Mouse ScrollWheel", 0);
+        Run("axis Mouse ScrollWheel 0");
         Run("press Q");
         Assert.Equal("Drive", mode.m_ModeLabel.text);
         Run("call GameMenu Disconnect", "press Q");
@@ -110,6 +109,7 @@ public class MenuTests
         Assert.False(menu.m_UI.activeSelf);
         Run("call MainMenu OnPracticePressed", "press Escape");
         Assert.True(menu.m_UI.activeSelf);
+        Assert.Contains("text Disconnect: Disconnect", Run("show"));
         Run("press Escape");
         Assert.False(menu.m_UI.activeSelf);
         Run("button Options");
@@ -140,16 +140,12 @@ public class MenuTests
             CustomizeCell[] cells = window.m_FrameLayoutGroup.GetComponentsInChildren<CustomizeCell>();
             Assert.Equal(skins, cells.Select(c => c.m_CharacterSkin));
             Assert.All(cells, c => Assert.NotNull(c.m_Item.texture));
-            cells[2].OnClick();
+            Run("call CustomizeCell:2 OnClick");
             Assert.Equal(new[] { false, false, true }, skins.Select(s => s.gameObject.activeSelf));
-            Input.SetMouseButton(0, true);
-            Run("frames 1");
-            Input.SetMousePosition(new Vector3(100, 0, 0));
-            Run("frames 1");
-            Input.SetMouseButton(0, false);
-            Run("frames 1");
+            Run("mouse 0 0 1", "frames 1", "mouse 100 0 1", "frames 1", "mouse 100 0 0", "frames 1");
             Assert.Equal(310f, window.m_Spinner.transform.localRotation.eulerAngles.y, 1);
-            window.Close();
+            Assert.Contains("car PreviewCar skin Skin2", Run("show"));
+            Run("call CustomizeWindow Close");
             Assert.Equal(start, Cam.position);
             Assert.True(Menu.m_StartingUI.activeSelf);
             Run("call MainMenu OnConnectPressed");
@@ -176,8 +172,8 @@ public class MenuTests
             Run("call MainMenu " + call);
             Assert.True(window.gameObject.activeSelf);
             Assert.False(Menu.m_StartingUI.activeSelf);
-            window.m_Quality.value = level;
-            window.Close();
+            // Both windows are LeaderboardWindows: the typed commands reach the open one.
+            Run("type LeaderboardWindow m_Quality " + level, "call LeaderboardWindow Close");
             Assert.Equal(level++, QualitySettings.GetQualityLevel());
             Assert.False(window.gameObject.activeSelf);
             Assert.True(Menu.m_StartingUI.activeSelf);

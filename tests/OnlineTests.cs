@@ -259,12 +259,10 @@ public class OnlineTests : IDisposable
         Cmd("goals 2 3 1");
         TestScene.FramesUntil(() => PlayerManager.Get(2).Goals == 3);
         ScoreScreen ss = C.m_ScoreScreen;
-        Input.SetKey(KeyCode.Tab, true);
-        TestScene.Run("frames 2");
+        TestScene.Run("key Tab 1", "frames 2");
         PlayerScoreTemplate[] rows = ss.m_Container.GetComponentsInChildren<PlayerScoreTemplate>();
         Assert.Equal(new[] { "Bob 3 1", "Ann 0 0" }, rows.Select(r => r.m_PlayerName.text + " " + r.m_Goals.text + " " + r.m_Assists.text));
-        Input.SetKey(KeyCode.Tab, false);
-        TestScene.Run("frames 1");
+        TestScene.Run("key Tab 0", "frames 1");
         Assert.False(ss.m_Panel.activeSelf);
         TestScene.Run("button Score");
         Assert.True(ss.m_Panel.activeSelf);
@@ -286,6 +284,7 @@ public class OnlineTests : IDisposable
         Assert.Equal(new Color(0.2f, 0.2f, 1, 1), skin(other));
         Cmd("team 1 blue");
         TestScene.FramesUntil(() => trail(ann) == trail(other) && skin(ann) == skin(other));
+        Assert.Matches(@"car entity 2 skin Skin\d tint \(0.20, 0.20, 1.00\)", TestScene.Run("show"));
     }
 
     // Job 14: the ball marker (over the ball, or an edge arrow) and other players' name labels
@@ -300,6 +299,7 @@ public class OnlineTests : IDisposable
         TestScene.Run("frames 1");
         Assert.False(icon.m_Direction.enabled);
         Assert.Equal(new Vector3(ball().x, ball().y, 0), icon.transform.position);
+        Assert.Contains("ball marker point at", TestScene.Run("show"));
 
         PlayerGUI label = Assert.Single(C.m_PlayerGUIBookmark.GetComponentsInChildren<PlayerGUI>());
         Assert.Same(E(3).m_EntityPlacement, label.m_PlayerCharacter);
@@ -309,6 +309,7 @@ public class OnlineTests : IDisposable
         TestScene.FramesUntil(() => icon.m_Direction.enabled);
         Assert.True(ball().y < 0 || ball().z < 0);
         Assert.Equal(36, icon.transform.position.y, 1);
+        Assert.Contains("ball marker arrow at", TestScene.Run("show"));
     }
 
     // Job 15: destruction
