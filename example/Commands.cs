@@ -134,7 +134,7 @@ public static class Commands
         BallIcon icon = canvas.GetComponentInChildren<BallIcon>();
         Vector3 at = icon.transform.position;
         output.WriteLine(!icon.m_Point.enabled ? "ball marker hidden" : string.Format(CultureInfo.InvariantCulture, icon.m_Direction.enabled
-            ? "ball marker arrow at ({0:F0}, {1:F0}) pointing {2:F0}" : "ball marker point at ({0:F0}, {1:F0})", at.x, at.y, icon.m_Direction.transform.eulerAngles.z));
+            ? "ball marker arrow at ({0:F0}, {1:F0}) pointing {2:F0}" : "ball marker point at ({0:F0}, {1:F0}) alpha {3:F2}", at.x, at.y, icon.m_Direction.transform.eulerAngles.z, icon.m_Point.color.a));
         output.WriteLine("boost " + canvas.m_BoostUI.m_BoostBar.fillAmount);
         output.WriteLine("state " + LevelSingleton.instance.GameState);
     }

@@ -72,7 +72,7 @@ public class BallIcon : MonoBehaviour
         {
             if (m_Point.enabled)
             {
-                m_Point.color = Color.clear;
+                m_Point.color = LevelSingleton.instance.m_POI.m_Colour;
             }
             if( m_Direction.enabled )
             {

@@ -102,7 +102,7 @@ public class Entity
 		////	Physics
 		//
 
-		if(!m_Definition.Trigger && !m_Definition.Static)
+		if(!m_Definition.Trigger)
 		{
 			////	Create the body
 			//

@@ -62,8 +62,15 @@ public class GameObjectPool {
                 return newInstance;
             case ePoolType.REUSE:
                 // Pull oldest instance from pool, potentially restarting in-use objects
-                int nextIndex = ++m_PoolIndex % poolSize;
-                GameObject oldestInstance = m_Pool[nextIndex];
+                int nextIndex = poolSize > 0 ? ++m_PoolIndex % poolSize : 0;
+                GameObject oldestInstance = poolSize > 0 ? m_Pool[nextIndex] : AllocInstance();
+                if (oldestInstance == null)
+                {
+                    // A destroyed instance gives its slot to a new one
+                    oldestInstance = AllocInstance();
+                    m_Pool.RemoveAt(poolSize);
+                    m_Pool[nextIndex] = oldestInstance;
+                }
                 // Deactivating first makes the later SetActive(true) fire OnDisable and OnEnable
                 // again.
                 oldestInstance.SetActive(false);

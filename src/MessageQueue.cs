@@ -108,14 +108,13 @@ public class MessageQueue : MonoBehaviour
 
             this.gameObject.SetActive(true);
             // In unique mode a slot with the same text or the same sprite is refreshed in place
-            // instead of adding a new entry; a null sprite matches any image slot without a
-            // sprite.
+            // instead of adding a new entry.
             if (m_UniqueMessageQueue)
             {
                 for(int i = 0; i < m_ItemCount; i++)
                 {
                     if((m_ChatItems[i].m_ChatItem != null && m_ChatItems[i].m_ChatItem.text == message) ||
-                       (m_ChatItems[i].m_ImageItem != null && m_ChatItems[i].m_ImageItem.sprite == sprite))
+                       (sprite != null && m_ChatItems[i].m_ImageItem != null && m_ChatItems[i].m_ImageItem.sprite == sprite))
                     {
                         SetFade(m_ChatItems[i], 1.0f);
                         m_ChatItems[i].m_Time = Time.time;
@@ -156,9 +155,9 @@ public class MessageQueue : MonoBehaviour
     /////////////////////////////////////////////////////////////////////////////////
     private void SetFade(tMessage message, float percent)
     {
-        // A slot with empty text or no sprite is always forced fully hidden.
-        if ((message.m_ChatItem != null && message.m_ChatItem.text == string.Empty) ||
-            (message.m_ImageItem != null && message.m_ImageItem.sprite == null))
+        // A slot with neither text nor sprite is always forced fully hidden.
+        if ((message.m_ChatItem == null || message.m_ChatItem.text == string.Empty) &&
+            (message.m_ImageItem == null || message.m_ImageItem.sprite == null))
         {
             percent = 0.0f;
         }

@@ -85,7 +85,5 @@ public class PhysicsWorld : MonoBehaviour {
 		m_PhysicsSpace.AddShape(new cpSegmentShape(m_StaticWorld, new cpVect(30.180000f, -5.000000f), new cpVect(30.180000f, 7.500000f), radius));
 		m_PhysicsSpace.AddShape(new cpSegmentShape(m_StaticWorld, new cpVect(30.180000f, 7.500000f), new cpVect(30.180000f, 20.000000f), radius));
 		m_PhysicsSpace.AddShape(new cpSegmentShape(m_StaticWorld, new cpVect(30.180000f, 20.000000f), new cpVect(30.170000f, 30.690001f), radius));
-		// The static body is added a second time here, after all the shapes.
-		m_PhysicsSpace.AddBody(m_StaticWorld);
 	}
 }

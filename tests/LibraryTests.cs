@@ -75,11 +75,9 @@ public class LibraryTests
         Assert.Equal(new Vector2(3, 0), pos);
     }
 
-    // Job 22: MessageQueue shows the newest first, fades and hides; unique mode refreshes in place.
-    [Fact]
-    public void MessageQueueShowsAndFades()
+    // A queue of three slots that fade after a second; its template a Text, and an Image if asked
+    static MessageQueue Queue(bool image)
     {
-        EngineHost.Reset();
         GameObject go = new GameObject("Queue");
         go.SetActive(false);
         MessageQueue q = go.AddComponent<MessageQueue>();
@@ -89,8 +87,21 @@ public class LibraryTests
         q.m_MessageTemplate = new GameObject("Message");
         q.m_MessageTemplate.AddComponent<Text>();
         q.m_MessageTemplate.AddComponent<CanvasRenderer>();
+        if (image)
+        {
+            q.m_MessageTemplate.AddComponent<Image>();
+        }
         q.m_MessageTemplate.transform.SetParent(go.transform, false);
         go.SetActive(true);
+        return q;
+    }
+
+    // Job 22: MessageQueue shows the newest first, fades and hides; unique mode refreshes in place.
+    [Fact]
+    public void MessageQueueShowsAndFades()
+    {
+        EngineHost.Reset();
+        MessageQueue q = Queue(false);
         q.QueueMessage("a");
         Commands.Frame();
         q.QueueMessage("b");
@@ -106,6 +117,13 @@ public class LibraryTests
         Assert.Equal("b,a,", texts());
         Assert.Equal(1f, Slot(q, 1).GetComponent<CanvasRenderer>().GetAlpha());
         Assert.True(Slot(q, 1).gameObject.activeSelf && !Slot(q, 0).gameObject.activeSelf);
+        // With images too, a text message without a sprite takes its own slot and shows
+        q = Queue(true);
+        q.m_UniqueMessageQueue = true;
+        q.QueueMessage("a");
+        q.QueueMessage("b");
+        Assert.Equal("b,a,", texts());
+        Assert.True(Slot(q, 0).gameObject.activeSelf && Slot(q, 1).gameObject.activeSelf);
     }
 
     // Job 22: GameObjectPool's FIXED, EXPANDING and REUSE pools.
@@ -127,6 +145,12 @@ public class LibraryTests
         a.layer = 5;
         Assert.Same(a, pool.Spawn());
         Assert.Equal(0, a.layer);
+        // A REUSE pool made empty, or whose next instance was destroyed, spawns a new one
+        pool = new GameObjectPool(prefab, GameObjectPool.ePoolType.REUSE, 0);
+        UnityEngine.Object.Destroy(pool.Spawn());
+        Commands.Frame();
+        a = pool.Spawn();
+        Assert.True(a != null && a.activeSelf);
     }
 
     // Job 22: CameraShake's offset stays within the scale and fades to zero after the length.

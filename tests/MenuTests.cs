@@ -40,6 +40,7 @@ public class MenuTests
         Assert.True(Menu.gameObject.activeInHierarchy);
         Assert.Equal("Build " + AppVersion.GetRevisionString(), Object.FindObjectOfType<BuildWaterMark>().m_BuildStampTextWidget.text);
         Assert.Contains("GameInitializedExternal(" + AppVersion.GetRevisionString(), page.ToString());
+        Assert.DoesNotContain("Error", page.ToString());
         GenericEntityPlacement[] markers = Object.FindObjectOfType<PersistentEntitiesContainer>().GetComponentsInChildren<GenericEntityPlacement>();
         Assert.True(markers.Length > 1);
         Assert.Equal(new[] { Protocol.eEntityType.PuSpawn }, markers.Where(m => m.transform.GetChild(0).gameObject.activeSelf).Select(m => m.m_EntityType));

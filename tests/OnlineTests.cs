@@ -299,7 +299,7 @@ public class OnlineTests : IDisposable
         TestScene.Run("frames 1");
         Assert.False(icon.m_Direction.enabled);
         Assert.Equal(new Vector3(ball().x, ball().y, 0), icon.transform.position);
-        Assert.Contains("ball marker point at", TestScene.Run("show"));
+        Assert.Matches(@"ball marker point at \(\d+, \d+\) alpha 1\.00", TestScene.Run("show"));
 
         PlayerGUI label = Assert.Single(C.m_PlayerGUIBookmark.GetComponentsInChildren<PlayerGUI>());
         Assert.Same(E(3).m_EntityPlacement, label.m_PlayerCharacter);

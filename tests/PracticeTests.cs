@@ -107,4 +107,24 @@ public class PracticeTests
         float z = ball.m_GameObject.transform.position.z;
         Assert.True(z > 4 && z - Car.m_GameObject.transform.position.z > 3, "ball at " + z);
     }
+
+    // Physics through the game: an entity of a static, solid definition stops the car
+    [Fact]
+    public void StaticEntityStopsTheCar()
+    {
+        Practice();
+        Protocol.Definition post = DefinitionManager.Get(Protocol.eEntityType.Powerup);
+        post.Trigger = false;
+        try
+        {
+            EntityManager.instance.CreateEntity(2, new Protocol.Entity { Definition = (uint)Protocol.eEntityType.Powerup, Position = new Protocol.FloatVec2 { Y = 3 } });
+            Car.m_PhysicsBody.SetVelocity(new cpVect(0, 5));
+            Run("frames 120");
+            Assert.Equal(3f - 0.25f - 0.5f, Car.m_GameObject.transform.position.z, 1);
+        }
+        finally
+        {
+            post.Trigger = true;
+        }
+    }
 }

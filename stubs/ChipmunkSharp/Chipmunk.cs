@@ -76,7 +76,8 @@ namespace ChipmunkSharp
 		cpBody m_StaticBody = cpBody.NewStatic();
 		float m_Damping = 1;
 
-		public void AddBody(cpBody body) { if (!m_Bodies.Contains(body)) m_Bodies.Add(body); }
+		// Like Chipmunk, a body already in the space is refused
+		public void AddBody(cpBody body) { if (m_Bodies.Contains(body)) throw new InvalidOperationException("body already added"); m_Bodies.Add(body); }
 		public void RemoveBody(cpBody body) { m_Bodies.Remove(body); }
 		public void AddShape(cpShape shape) { m_Shapes.Add(shape); }
 		public void RemoveShape(cpShape shape) { m_Shapes.Remove(shape); }
