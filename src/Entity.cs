@@ -402,10 +402,7 @@ public class Entity
 						{
 							//Setting the velocity to the expected velocity will allow us to run them into objects, and effectively preform a simulation for things like collisions
 							cpVect velocity = m_PhysicsBody.GetVelocity();
-							// This uses Time.time, not deltaTime, so after the first tenth of a
-							// second the lerp factor clamps to 1 and the snapshot velocity is
-							// copied directly.
-							float velocity_lerp_multi = Time.time * 10;
+							float velocity_lerp_multi = Time.deltaTime * 10;
 							velocity.x = Mathf.Lerp(velocity.x, lvelocity.x , velocity_lerp_multi);
 							velocity.y = Mathf.Lerp(velocity.y, lvelocity.y , velocity_lerp_multi);
 							m_PhysicsBody.SetVelocity(velocity);

@@ -104,6 +104,11 @@ public class FieldRenderer : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        m_RenderTextureTarget.Release();
+    }
+
     public void OnQualityChange()
     {
         int qualityLevel = QualitySettings.GetQualityLevel();

@@ -54,9 +54,7 @@ public class GameCanvas : MonoBehaviour
             }
             else
             {
-                // The untrimmed name is stored; the trimmed one is used only when the menu is
-                // already set up.
-                m_NameOverride = player_name;
+                m_NameOverride = trimmedName;
             }
         }
     }

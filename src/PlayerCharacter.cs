@@ -175,11 +175,17 @@ public class PlayerCharacter : EntityPlacement
 		m_PowerUpCollected = Time.time;
 	}
 	
+	void Start()
+	{
+		// The first frame measures from where the character spawned.
+		m_CachedPosition = transform.position;
+	}
+
 	void Update()
 	{
 		UpdateTeam();
 		
-		// The velocity is the per-frame displacement, so the first frame measures from the origin.
+		// The velocity is the per-frame displacement.
 		m_Velocity = transform.position - m_CachedPosition;
 		m_CachedPosition = transform.position;
 		// Converts to local space to take forward speed per second, then moves halfway toward it

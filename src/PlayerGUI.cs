@@ -34,12 +34,7 @@ public class PlayerGUI: MonoBehaviour {
 		
 		UpdatePosition(m_PlayerCharacter.transform);
 
-		// Caches the player after the first lookup. A player who is removed later keeps the stale
-		// cached record.
-		if (m_Player == null)
-		{
-			m_Player = PlayerManager.Get(m_PlayerCharacter.m_PlayerId);
-		}
+		m_Player = PlayerManager.Get(m_PlayerCharacter.m_PlayerId);
 
 		if (m_Player != null)
 		{

@@ -35,6 +35,7 @@ namespace UnityEngine
 
         public bool Create() { return m_Created = true; }
         public bool IsCreated() { return m_Created; }
+        public void Release() { m_Created = false; }
     }
 
     public class Sprite
